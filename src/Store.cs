@@ -1,0 +1,160 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Advertisements;
+using UnityEngine.Purchasing;
+public class Store : BaseMenu {
+
+	public Text coinCollect;
+
+	public Text shieldCount;
+	
+	public Text lifeCount;
+
+	public Text blastCount;
+	
+	public GameObject InAppBg;
+
+	public void OnIAPButton() 
+	{
+		InAppBg.SetActive(true);
+	}
+		
+	public void OnIAPCrossButton()
+	{
+		if (Singleton<GameManager>.Instance.StoreOrShop == 0) 
+		{
+			AdManager.Instance.ShowInterstitial ();
+			Singleton<MenuManager>.Instance.PopMenuToState(GameManager.GameState.StartScene);
+		}
+		else
+		{
+			InAppBg.SetActive (false);
+		}
+	}
+
+	void Start()
+	{
+		Singleton<SoundManager>.Instance.PlayOneShots (Singleton<SoundManager>.Instance.popUp);
+		CoinCollectionCount ();
+		int blastCountWithin = PlayerPrefs.GetInt ("blast");
+		blastCount.text = string.Empty + blastCountWithin;
+		int shieldCountWithin = PlayerPrefs.GetInt ("shield");
+		shieldCount.text = string.Empty + shieldCountWithin;
+		lifeCount.text = "0";
+		if (Singleton<GameManager>.Instance.StoreOrShop == 0) 
+		{
+			OnIAPButton();
+		}
+
+	}
+
+	void Update() 
+	{
+
+	}
+
+	public void OnShieldTickPress()
+	{
+		if(PlayerPrefs.GetInt ("score") >= 350)
+		{
+			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") - 350);
+			int CoinCount = PlayerPrefs.GetInt ("score");
+			coinCollect.text = "-" + CoinCount;
+			PlayerPrefs.SetInt ("shield", PlayerPrefs.GetInt ("shield") + 1);
+			int shieldCountWithin = PlayerPrefs.GetInt ("shield");
+			shieldCount.text = string.Empty + shieldCountWithin;
+			CoinCollectionCount ();
+		}
+		else
+		{
+			InAppBg.SetActive(true);
+		}
+
+	}
+
+	public void OnLifeTickPress()
+	{
+		if(PlayerPrefs.GetInt ("score") >= 2000 && Singleton<GameManager>.Instance.sufiLifeOneTime)
+		{
+			Singleton<GameManager>.Instance.sufiLifeOneTime = false;
+			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") - 200);
+			int CoinCount = PlayerPrefs.GetInt ("score");
+			coinCollect.text = "-" + CoinCount;
+			lifeCount.text = "2";
+			Singleton<GameManager>.Instance.sufiLife = 4;
+		}
+		else
+		{
+			InAppBg.SetActive(true);
+		}
+	}
+
+	public void OnBlastTickPress()
+	{
+		if(PlayerPrefs.GetInt ("score") >= 200)
+		{
+			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") - 200);
+			int CoinCount = PlayerPrefs.GetInt ("score");
+			coinCollect.text = "-" + CoinCount;
+			PlayerPrefs.SetInt ("blast", PlayerPrefs.GetInt ("blast") + 1);
+			int blastCountWithin = PlayerPrefs.GetInt ("blast");
+			blastCount.text = string.Empty + blastCountWithin;
+			CoinCollectionCount ();
+		}
+		else
+		{
+			InAppBg.SetActive(true);
+		}
+	}
+
+	public void OnCrossButtonPress()
+	{
+		AdManager.Instance.ShowInterstitial ();
+		Singleton<MenuManager>.Instance.PopMenuToState(GameManager.GameState.StartScene);
+	}
+
+	public void CoinCollectionCount()
+	{
+		int CoinCount = PlayerPrefs.GetInt ("score");
+		coinCollect.text = string.Empty + CoinCount;
+	}
+		/*==================================  Purchasing  =============================================
+		==================================  Purchasing  ======================================================*/
+
+	//when Product is Purchased this method is being called
+	public void OnRemoveAdsPurchased(Product product) 
+	{
+		AdManager.Instance.RemoveAds = true;
+		print ("Purchasing: Remove Ads Purchased");
+	}
+
+	//when Product is falied to Purchase ( any reason )
+	public void OnRemoveAdsFailed(Product product, PurchaseFailureReason reason) 
+	{
+		print("Purchasing: Remove Ads failed to purchase because " + reason.ToString());
+	}
+	
+	//when Product is Purchased this method is being called
+	public void OnPackage20Purchased(Product product) 
+	{
+		print ("Purchasing: 20,000 coins Purchased");
+		PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") + 20000);
+		int CoinCount = PlayerPrefs.GetInt ("score");
+		coinCollect.text = "-" + CoinCount;
+	}
+
+	//when Product is Purchased this method is being called
+	public void OnPackage60Purchased(Product product) 
+	{
+		print ("Purchasing: 60,000 coins Purchased");
+		PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") + 60000);
+		int CoinCount = PlayerPrefs.GetInt ("score");
+		coinCollect.text = "-" + CoinCount;
+	}
+	
+	//when Product is falied to Purchase ( any reason )
+	public void OnPackageFailed(Product product, PurchaseFailureReason reason) 
+	{
+		print("Purchasing: coins failed to purchase because " + reason.ToString());
+	}
+}
