@@ -91,9 +91,9 @@ public class GameManager : Singleton<GameManager>
             PlayerPrefs.SetInt("RateUs", 0);
         }
 
-        if (!PlayerPrefs.HasKey("RemoveAds"))
+        if (!PlayerPrefs.HasKey("RA"))
         {
-            PlayerPrefs.SetInt("RemoveAds", 0);
+            PlayerPrefs.SetInt("RA", 0);
         }
         //save sound settings
         if (!PlayerPrefs.HasKey("sound"))

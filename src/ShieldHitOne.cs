@@ -53,6 +53,8 @@ public class ShieldHitOne : MonoBehaviour {
                 three.transform.Find("sword").gameObject.SetActive(false);
 
                 other.transform.Find("hit").gameObject.GetComponent<ParticleSystem>().Play();
+
+                gamePlayOneScript.CoinCollectionCount();
             }
 
 
@@ -73,7 +75,6 @@ public class ShieldHitOne : MonoBehaviour {
 
                 other.transform.Find("hit").gameObject.GetComponent<ParticleSystem>().Play();
 
-                // In this class only the boss branch calls CoinCollectionCount.
                 gamePlayOneScript.CoinCollectionCount();
             }
         }
