@@ -17,6 +17,8 @@ public class LevelTests : Play
         GamePlay level = Top<GamePlay>();
         Do("wait 1.6");
         Assert.Equal("Greed", level.heading.GetComponent<Text>().text);
+        Do("tap buttonShield");
+        Assert.Equal(3, PlayerPrefs.GetInt("shield"));
         Do("wait 2");
         Assert.True(Game.cameraShakeScript.shakeDuration > 3);
         Do("wait 2.5");
