@@ -136,7 +136,7 @@ namespace UnityEngine
                 if (active) Activate(mb);
                 else
                 {
-                    routines.RemoveAll(r => r.owner == mb);
+                    routines.RemoveAll(r => ReferenceEquals(r.owner, mb));
                     if (mb.enabled) Send(mb, "OnDisable");
                 }
             }
@@ -147,7 +147,7 @@ namespace UnityEngine
         internal static void Forget(GameObject go)
         {
             objects.Remove(go);
-            behaviours.RemoveAll(b => b.gameObject == go || b.destroyed);
+            behaviours.RemoveAll(b => b.destroyed);
             invokes.RemoveAll(i => i.owner.destroyed);
             routines.RemoveAll(r => r.owner.destroyed);
         }

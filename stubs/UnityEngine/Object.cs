@@ -44,9 +44,9 @@ namespace UnityEngine
         static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map, List<Component[]> pairs)
         {
             var copy = new GameObject(source.name) { tag = source.tag, blank = source.blank };
-            copy.activeSelf = false;
+            // The copy's root stays inactive until the whole tree is made.
+            copy.activeSelf = parent != null && source.activeSelf;
             copy.transform.parent = parent;
-            if (parent != null) copy.activeSelf = source.activeSelf;
             copy.transform.localPosition = source.transform.localPosition;
             copy.transform.localEulerAngles = source.transform.localEulerAngles;
             copy.transform.localScale = source.transform.localScale;
@@ -123,7 +123,6 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelfField = true;
         public string tag = "Untagged";
         /// <summary>A blank placeholder for missing art: Find and GetComponent give it what is asked of it.</summary>
         public bool blank;
@@ -140,18 +139,18 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public bool activeSelf { get { return activeSelfField; } internal set { activeSelfField = value; } }
+        public bool activeSelf { get; internal set; } = true;
 
         public bool activeInHierarchy
         {
-            get { return activeSelfField && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
         public void SetActive(bool value)
         {
-            if (activeSelfField == value) return;
+            if (activeSelf == value) return;
             bool was = activeInHierarchy;
-            activeSelfField = value;
+            activeSelf = value;
             if (was != activeInHierarchy) Engine.ActivationChanged(this, !was);
         }
 
@@ -255,9 +254,9 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
 
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
+        public void CancelInvoke() { Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
 
-        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
+        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
 
         public void StartCoroutine(string methodName)
         {
