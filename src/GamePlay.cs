@@ -1073,10 +1073,9 @@ public class GamePlay : BaseMenu
 	}
 
 	/// <summary>
-	/// dementusLifeCount starts at 3. The branch that removes a life runs while it is not 0, and
-	/// the end sequence runs only when a hit arrives with the count already at 0. It is decremented
-	/// before use as an index, so Dementuslife needs entries 0 to 2 and loses them from 2 down to
-	/// 0.
+	/// dementusLifeCount starts at 3. Each hit removes a life, and the hit that removes the last
+	/// one runs the end sequence. It is decremented before use as an index, so Dementuslife needs
+	/// entries 0 to 2 and loses them from 2 down to 0.
 	/// </summary>
 	public void DemonLifeCount()
 	{
@@ -1085,7 +1084,10 @@ public class GamePlay : BaseMenu
 		dementusLifeCount -=1;
 		Dementuslife[dementusLifeCount].GetComponent<TweenAlpha>().PlayForward();
 		Dementuslife[dementusLifeCount].transform.Find("hit").gameObject.GetComponent<ParticleSystem>().Play ();
-		Invoke("ResetMonsterAndMinions",1);
+		if(dementusLifeCount != 0)
+			Invoke("ResetMonsterAndMinions",1);
+		else
+			DemonLifeCount();
 		}
 		else
 		{

@@ -40,7 +40,7 @@ public class SpinWheel : BaseMenu
 		CancelInvoke ("OnSpinButtonPress");
 		spinPointer.GetComponent<TweenRotation>().PlayForward();
 		circle.GetComponent<TweenRotation>().ResetToBeginning();
-		circle.GetComponent<TweenRotation>().from.z = circle.transform.localRotation.z;
+		circle.GetComponent<TweenRotation>().from.z = circle.transform.localEulerAngles.z;
 		myIndex = UnityEngine.Random.Range (0, 5);
 		circle.GetComponent<TweenRotation>().to.z = -2880 + index[myIndex];
 		circle.GetComponent<TweenRotation>().PlayForward();

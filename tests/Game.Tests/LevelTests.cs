@@ -231,7 +231,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void BossFightEndsOnTheFourthPalmHitAndUnlocksLevelTwo()
+    public void BossFightEndsOnTheThirdPalmHitAndUnlocksLevelTwo()
     {
         PlayerPrefs.SetInt("GreedTutOne", 0);
         StartLevelOne();
@@ -243,7 +243,7 @@ public class LevelTests : Play
         Assert.Equal(0, PlayerPrefs.GetInt("GreedTutTwo"));
         Assert.Equal(1, Count("yoyo am here again boom"));
 
-        for (int hit = 1; hit <= 4; hit++)
+        for (int hit = 1; hit <= 3; hit++)
         {
             WaitUntil(() => level.buttonPawm.GetComponent<SpriteButton>().enabled, 40);
             Assert.InRange(level.randomMenion, 3, 6);
@@ -254,7 +254,7 @@ public class LevelTests : Play
                 Assert.False(Enabled(minion));
             }
             Do("tap buttonPawm", "wait 2");
-            Assert.Equal(hit < 4 ? 3 - hit : 0, level.dementusLifeCount);
+            Assert.Equal(3 - hit, level.dementusLifeCount);
         }
         Assert.Equal(1, Count("I am at the end now"));
         Assert.Equal(1, PlayerPrefs.GetInt("chapOne"));
