@@ -22,25 +22,6 @@ namespace UnityEngine
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z); }
     }
 
-    public struct Quaternion
-    {
-        public float x, y, z, w;
-
-        // Unity's order: z, then x, then y.
-        public static Quaternion Euler(float x, float y, float z)
-        {
-            double hx = x * Math.PI / 360, hy = y * Math.PI / 360, hz = z * Math.PI / 360;
-            double cx = Math.Cos(hx), sx = Math.Sin(hx), cy = Math.Cos(hy), sy = Math.Sin(hy), cz = Math.Cos(hz), sz = Math.Sin(hz);
-            return new Quaternion
-            {
-                w = (float)(cy * cx * cz + sy * sx * sz),
-                x = (float)(cy * sx * cz + sy * cx * sz),
-                y = (float)(sy * cx * cz - cy * sx * sz),
-                z = (float)(cy * cx * sz - sy * sx * cz),
-            };
-        }
-    }
-
     public struct Color
     {
         public float r, g, b, a;
