@@ -34,9 +34,7 @@ public class MenuManager : Singleton<MenuManager>
 
     public void PopMenu()
     {
-        DestroyTop();
-        navigationStack.Pop();
-        instances.RemoveAt(instances.Count - 1);
+        RemoveTop();
         ShowTop();
     }
 
@@ -44,9 +42,7 @@ public class MenuManager : Singleton<MenuManager>
     {
         while ((GameManager.GameState)navigationStack.Peek() != state)
         {
-            DestroyTop();
-            navigationStack.Pop();
-            instances.RemoveAt(instances.Count - 1);
+            RemoveTop();
         }
         ShowTop();
     }
@@ -69,6 +65,14 @@ public class MenuManager : Singleton<MenuManager>
             Destroy(instances[top].gameObject);
         }
         instances[top] = null;
+    }
+
+    // Destroys the top menu and drops its entry from navigationStack and instances.
+    void RemoveTop()
+    {
+        DestroyTop();
+        navigationStack.Pop();
+        instances.RemoveAt(instances.Count - 1);
     }
 
     // Makes the top menu again if it was destroyed, then tells GameManager the state changed.
