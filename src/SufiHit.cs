@@ -65,22 +65,22 @@ public class SufiHit : MonoBehaviour {
 
                     // int.Parse throws if the name is not an integer. For example, the name "2"
                     // turns off aura 2's collider, hides life icon 2 and turns on aura 1.
-                    int temp = int.Parse(this.name);
+                    int auraIndex = int.Parse(this.name);
 
-                    AuraArray[temp].GetComponent<EdgeCollider2D>().enabled = false;
+                    AuraArray[auraIndex].GetComponent<EdgeCollider2D>().enabled = false;
 
                     // At index 0 the collider is turned off, but no lower aura takes over.
-                    if (temp != 0)
+                    if (auraIndex != 0)
                     {
-                    Debug.Log("temp =  " + temp);
+                    Debug.Log("auraIndex = " + auraIndex);
 
-                        gamePlayScript.lifeCount[temp].gameObject.transform.Find("on").gameObject.SetActive(false);
+                        gamePlayScript.lifeCount[auraIndex].gameObject.transform.Find("on").gameObject.SetActive(false);
 
                         bodyHit.GetComponent<TweenAlpha>().PlayForward();
 
-                        AuraArray[temp - 1].SetActive(true);
+                        AuraArray[auraIndex - 1].SetActive(true);
 
-                    AuraArray[temp - 1].GetComponent<EdgeCollider2D>().enabled = true;
+                    AuraArray[auraIndex - 1].GetComponent<EdgeCollider2D>().enabled = true;
 
                         // After 0.6 s this layer hides and the body fade plays back in reverse.
                         Invoke("SufiBlackOut", 0.6f);

@@ -73,22 +73,22 @@ public class SufiHitOne : MonoBehaviour {
 
                     // int.Parse throws if the name is not an integer. For example, the name "1"
                     // turns off aura 1, hides life icon 1 and turns on aura 0.
-                    int temp = int.Parse(this.name);
+                    int auraIndex = int.Parse(this.name);
 
-                    AuraArray[temp].GetComponent<EdgeCollider2D>().enabled = false;
+                    AuraArray[auraIndex].GetComponent<EdgeCollider2D>().enabled = false;
 
                     // At index 0 the collider is turned off, but no lower aura takes over.
-                    if (temp != 0)
+                    if (auraIndex != 0)
                     {
-                        Debug.Log("temp =  " + temp);
+                        Debug.Log("auraIndex = " + auraIndex);
 
-                        gamePlayOneScript.lifeCount[temp].gameObject.transform.Find("on").gameObject.SetActive(false);
+                        gamePlayOneScript.lifeCount[auraIndex].gameObject.transform.Find("on").gameObject.SetActive(false);
 
                         bodyHit.GetComponent<TweenAlpha>().PlayForward();
 
-                        AuraArray[temp - 1].SetActive(true);
+                        AuraArray[auraIndex - 1].SetActive(true);
 
-                        AuraArray[temp - 1].GetComponent<EdgeCollider2D>().enabled = true;
+                        AuraArray[auraIndex - 1].GetComponent<EdgeCollider2D>().enabled = true;
 
                         // After 0.6 s this layer hides and the body fade plays back in reverse.
                         Invoke("SufiBlackOut", 0.6f);
