@@ -7,7 +7,7 @@ public class SpinWheel : BaseMenu
 {
 
 	public GameObject circle;
-	int myIndex;
+	int prizeIndex;
 
 	public GameObject spinPointer;
 	public GameObject buttonSpinWheel;
@@ -15,7 +15,7 @@ public class SpinWheel : BaseMenu
 	public GameObject [] ItemWon;
 	public GameObject tryAgainLatter;
 
-	int[] index = new int[5] {50,125,195,270,353};
+	int[] prizeAngles = new int[5] {50,125,195,270,353};
 	
 	void Start ()
 	{
@@ -33,7 +33,7 @@ public class SpinWheel : BaseMenu
 		Debug.Log ("Ads: I am calling like crazy :D ");
 		for (int i = 0; i < 5; i++) 
 		{
-			ItemWon[myIndex].SetActive(false);
+			ItemWon[prizeIndex].SetActive(false);
 		}
 		bg.SetActive (false);
 		buttonSpinWheel.GetComponent<SpriteButton>().enabled = false;
@@ -41,8 +41,8 @@ public class SpinWheel : BaseMenu
 		spinPointer.GetComponent<TweenRotation>().PlayForward();
 		circle.GetComponent<TweenRotation>().ResetToBeginning();
 		circle.GetComponent<TweenRotation>().from.z = circle.transform.localEulerAngles.z;
-		myIndex = UnityEngine.Random.Range (0, 5);
-		circle.GetComponent<TweenRotation>().to.z = -2880 + index[myIndex];
+		prizeIndex = UnityEngine.Random.Range (0, 5);
+		circle.GetComponent<TweenRotation>().to.z = -2880 + prizeAngles[prizeIndex];
 		circle.GetComponent<TweenRotation>().PlayForward();
 	}
 	
@@ -56,7 +56,7 @@ public class SpinWheel : BaseMenu
 		{
 			for (int i = 0; i < 5; i++) 
 			{
-				ItemWon[myIndex].SetActive(false);
+				ItemWon[prizeIndex].SetActive(false);
 			}
 			bg.SetActive (true);
 			tryAgainLatter.SetActive (true);
@@ -67,7 +67,7 @@ public class SpinWheel : BaseMenu
 	{
 		for (int i = 0; i < 5; i++) 
 		{
-			ItemWon[myIndex].SetActive(false);
+			ItemWon[prizeIndex].SetActive(false);
 		}
 		Invoke ("RewaredAward", 1.9f);
 	}
@@ -76,25 +76,25 @@ public class SpinWheel : BaseMenu
 	{
 		CancelInvoke ("RewaredAward");
 		bg.SetActive (true);
-		ItemWon[myIndex].SetActive(true);
+		ItemWon[prizeIndex].SetActive(true);
 		buttonSpinWheel.GetComponent<SpriteButton>().enabled = true;
-		if (myIndex == 0) 
+		if (prizeIndex == 0) 
 		{
 			PlayerPrefs.SetInt ("score" ,PlayerPrefs.GetInt ("score") + 50);
 		}
-		else if (myIndex == 1)
+		else if (prizeIndex == 1)
 		{
 			PlayerPrefs.SetInt ("score" ,PlayerPrefs.GetInt ("score") + 100);
 		}
-		else if (myIndex == 2)
+		else if (prizeIndex == 2)
 		{
 			PlayerPrefs.SetInt ("score" ,PlayerPrefs.GetInt ("score") + 150);
 		}
-		else if (myIndex == 3)
+		else if (prizeIndex == 3)
 		{
 			PlayerPrefs.SetInt ("shield" ,PlayerPrefs.GetInt ("shield") + 1);
 		}
-		else if (myIndex == 4)
+		else if (prizeIndex == 4)
 		{
 			PlayerPrefs.SetInt ("blast" ,PlayerPrefs.GetInt ("blast") + 1);
 		}
