@@ -881,8 +881,7 @@ public class GamePlay : BaseMenu
 
 	public void CoinCollectionCount()
 	{
-		int temp = PlayerPrefs.GetInt("score");
-		coinCollect.text = "-" + temp;
+		coinCollect.text = "-" + PlayerPrefs.GetInt("score");
 	}
 
 	public void GameOverPopUp()
@@ -892,8 +891,7 @@ public class GamePlay : BaseMenu
 		Singleton<SoundManager>.Instance.PlayOneShots (Singleton<SoundManager>.Instance.greedPrevail );
 		dementus.transform.Find("Minions").gameObject.SetActive (false);
 		mainCamera.GetComponent<RippleEffect>().enabled = false;
-		int temp = PlayerPrefs.GetInt("score");
-		gameOverText.text = string.Empty + temp;
+		gameOverText.text = string.Empty + PlayerPrefs.GetInt("score");
 		gameOverPopUp.SetActive(true);
 		shield.SetActive(false);
 		Singleton<GameManager>.Instance.sufiLifeOneTime = true;
@@ -945,8 +943,7 @@ public class GamePlay : BaseMenu
 			// The stored blast count goes down by exactly one per strike and is written straight
 			// to PlayerPrefs.
 			PlayerPrefs.SetInt("blast" , PlayerPrefs.GetInt("blast") - 1);
-			int temp = PlayerPrefs.GetInt("blast");
-			blastCount.text = string.Empty + temp;
+			blastCount.text = string.Empty + PlayerPrefs.GetInt("blast");
 			lightingEnd.localPosition = LightingHit.transform.Find("LightningStart").gameObject.transform.localPosition;
 			LightingHit.SetActive(true);
 			Singleton<GameManager>.Instance.isLightingButtonPress = true;
@@ -968,8 +965,7 @@ public class GamePlay : BaseMenu
 
 	public void LightCount()
 	{
-		int temp = PlayerPrefs.GetInt("blast");
-		blastCount.text = string.Empty + temp;
+		blastCount.text = string.Empty + PlayerPrefs.GetInt("blast");
 	}
 
 	/// <summary>
@@ -1169,8 +1165,7 @@ public class GamePlay : BaseMenu
 
 	public void SheildCount()
 	{
-		int temp = PlayerPrefs.GetInt ("shield");
-		shieldCount.text = string.Empty + temp;
+		shieldCount.text = string.Empty + PlayerPrefs.GetInt ("shield");
 	}
 
 	public void OnSheildButtonPress()
@@ -1190,8 +1185,7 @@ public class GamePlay : BaseMenu
 			// The stored shield count goes down by exactly one per use and is written straight to
 			// PlayerPrefs.
 			PlayerPrefs.SetInt("shield" , PlayerPrefs.GetInt("shield") - 1);
-			int temp = PlayerPrefs.GetInt("shield");
-			shieldCount.text = string.Empty + temp;
+			shieldCount.text = string.Empty + PlayerPrefs.GetInt("shield");
 			shieldTwo.SetActive(true);
 			shieldTwo.GetComponent<TweenAlpha>().ResetToBeginning();
 			shield.transform.Find("ShieldOne").gameObject.GetComponent<TweenAlpha>().ResetToBeginning();

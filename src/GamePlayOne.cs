@@ -24,8 +24,7 @@ public class GamePlayOne : BaseMenu
 
 	public void CoinCollectionCount()
 	{
-		int temp = PlayerPrefs.GetInt("score");
-		coinCollect.text = "-" + temp;
+		coinCollect.text = "-" + PlayerPrefs.GetInt("score");
 	}
 
 	public void GameOverPopUp()
@@ -33,8 +32,7 @@ public class GamePlayOne : BaseMenu
 		Singleton<SoundManager>.Instance.StopBgs();
 		Singleton<SoundManager>.Instance.StopLopper ();
 		Singleton<SoundManager>.Instance.PlayOneShots (Singleton<SoundManager>.Instance.envyPrevail );
-		int temp = PlayerPrefs.GetInt("score");
-		gameOverText.text = string.Empty + temp;
+		gameOverText.text = string.Empty + PlayerPrefs.GetInt("score");
 		gameOverPopUp.SetActive(true);
 		Singleton<GameManager>.Instance.sufiLifeOneTime = true;
 		// Every second game over shows an interstitial, counted across both levels in GameManager.

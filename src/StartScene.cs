@@ -133,7 +133,6 @@ public class StartScene : BaseMenu
 	}
 	public void CoinCollectionCount()
 	{
-		int CoinCount = PlayerPrefs.GetInt ("score");
-		coinCollect.text = "-" + CoinCount;
+		coinCollect.text = "-" + PlayerPrefs.GetInt ("score");
 	}
 }

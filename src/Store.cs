@@ -36,10 +36,8 @@ public class Store : BaseMenu {
 	{
 		Singleton<SoundManager>.Instance.PlayOneShots (Singleton<SoundManager>.Instance.popUp);
 		CoinCollectionCount ();
-		int blastCountWithin = PlayerPrefs.GetInt ("blast");
-		blastCount.text = string.Empty + blastCountWithin;
-		int shieldCountWithin = PlayerPrefs.GetInt ("shield");
-		shieldCount.text = string.Empty + shieldCountWithin;
+		blastCount.text = string.Empty + PlayerPrefs.GetInt ("blast");
+		shieldCount.text = string.Empty + PlayerPrefs.GetInt ("shield");
 		lifeCount.text = "0";
 		if (Singleton<GameManager>.Instance.StoreOrShop == 0) 
 		{
@@ -58,11 +56,9 @@ public class Store : BaseMenu {
 		if(PlayerPrefs.GetInt ("score") >= 350)
 		{
 			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") - 350);
-			int CoinCount = PlayerPrefs.GetInt ("score");
-			coinCollect.text = "-" + CoinCount;
+			coinCollect.text = "-" + PlayerPrefs.GetInt ("score");
 			PlayerPrefs.SetInt ("shield", PlayerPrefs.GetInt ("shield") + 1);
-			int shieldCountWithin = PlayerPrefs.GetInt ("shield");
-			shieldCount.text = string.Empty + shieldCountWithin;
+			shieldCount.text = string.Empty + PlayerPrefs.GetInt ("shield");
 			CoinCollectionCount ();
 		}
 		else
@@ -78,8 +74,7 @@ public class Store : BaseMenu {
 		{
 			Singleton<GameManager>.Instance.sufiLifeOneTime = false;
 			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") - 200);
-			int CoinCount = PlayerPrefs.GetInt ("score");
-			coinCollect.text = "-" + CoinCount;
+			coinCollect.text = "-" + PlayerPrefs.GetInt ("score");
 			lifeCount.text = "2";
 			Singleton<GameManager>.Instance.sufiLife = 4;
 		}
@@ -94,11 +89,9 @@ public class Store : BaseMenu {
 		if(PlayerPrefs.GetInt ("score") >= 200)
 		{
 			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") - 200);
-			int CoinCount = PlayerPrefs.GetInt ("score");
-			coinCollect.text = "-" + CoinCount;
+			coinCollect.text = "-" + PlayerPrefs.GetInt ("score");
 			PlayerPrefs.SetInt ("blast", PlayerPrefs.GetInt ("blast") + 1);
-			int blastCountWithin = PlayerPrefs.GetInt ("blast");
-			blastCount.text = string.Empty + blastCountWithin;
+			blastCount.text = string.Empty + PlayerPrefs.GetInt ("blast");
 			CoinCollectionCount ();
 		}
 		else
@@ -115,8 +108,7 @@ public class Store : BaseMenu {
 
 	public void CoinCollectionCount()
 	{
-		int CoinCount = PlayerPrefs.GetInt ("score");
-		coinCollect.text = string.Empty + CoinCount;
+		coinCollect.text = string.Empty + PlayerPrefs.GetInt ("score");
 	}
 		/*==================================  Purchasing  =============================================
 		==================================  Purchasing  ======================================================*/
@@ -139,8 +131,7 @@ public class Store : BaseMenu {
 	{
 		print ("Purchasing: 20,000 coins Purchased");
 		PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") + 20000);
-		int CoinCount = PlayerPrefs.GetInt ("score");
-		coinCollect.text = "-" + CoinCount;
+		coinCollect.text = "-" + PlayerPrefs.GetInt ("score");
 	}
 
 	//when Product is Purchased this method is being called
@@ -148,8 +139,7 @@ public class Store : BaseMenu {
 	{
 		print ("Purchasing: 60,000 coins Purchased");
 		PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") + 60000);
-		int CoinCount = PlayerPrefs.GetInt ("score");
-		coinCollect.text = "-" + CoinCount;
+		coinCollect.text = "-" + PlayerPrefs.GetInt ("score");
 	}
 	
 	//when Product is falied to Purchase ( any reason )
