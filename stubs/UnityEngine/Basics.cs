@@ -88,7 +88,6 @@ namespace UnityEngine
         public static int GetInt(string key) { int v; return Values.TryGetValue(key, out v) ? v : 0; }
         public static void SetInt(string key, int value) { Values[key] = value; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteAll() { Values.Clear(); }
 
         public static void Save()
         {
